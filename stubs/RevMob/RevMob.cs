@@ -50,36 +50,33 @@ public class RevMob
     }
 }
 
-public class RevMobFullscreen
+// A fullscreen and a banner alike are received as soon as they are made, and answer Show.
+public abstract class RevMobAd
 {
     private readonly string listener;
+    private readonly string type;
 
-    internal RevMobFullscreen(string listener)
+    protected RevMobAd(string listener, string type)
     {
         this.listener = listener;
-        Player.UnitySendMessage(listener, "AdDidReceive", "Fullscreen");
+        this.type = type;
+        Player.UnitySendMessage(listener, "AdDidReceive", type);
     }
 
     public void Show()
     {
-        Player.UnitySendMessage(listener, "AdDisplayed", "Fullscreen");
+        Player.UnitySendMessage(listener, "AdDisplayed", type);
     }
 }
 
-public class RevMobBanner
+public class RevMobFullscreen : RevMobAd
 {
-    private readonly string listener;
+    internal RevMobFullscreen(string listener) : base(listener, "Fullscreen") { }
+}
 
-    internal RevMobBanner(string listener)
-    {
-        this.listener = listener;
-        Player.UnitySendMessage(listener, "AdDidReceive", "Banner");
-    }
-
-    public void Show()
-    {
-        Player.UnitySendMessage(listener, "AdDisplayed", "Banner");
-    }
+public class RevMobBanner : RevMobAd
+{
+    internal RevMobBanner(string listener) : base(listener, "Banner") { }
 
     public void Hide()
     {
