@@ -105,7 +105,7 @@ public class AdMainScreen : MonoBehaviour, IRevMobListener
 				showFullScreenAd();
 			}
 		}
-		if (revMobAdType.Equals("Banner") && fullscreen != null) {
+		if (revMobAdType.Equals("Banner") && banner != null) {
 			showBannerAd();
 		}
 	}

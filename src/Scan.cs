@@ -54,6 +54,8 @@ public class Scan : MonoBehaviour
 
     private bool isShowingGhost;
 
+    private Coroutine disableGhostWord;
+
     private float shakeAmount = 10f;
 
     private float nextUpdate = 1f;
@@ -458,7 +460,11 @@ public class Scan : MonoBehaviour
             audioWord.Play();
             wordByGhost.gameObject.SetActive(true); 
             wordByGhost.text = listOfGhostWords[Random.Range(0, listOfGhostWords.Length)].ToUpper();
-            StartCoroutine(DisableGhostWord());
+            if (disableGhostWord != null)
+            {
+                StopCoroutine(disableGhostWord);
+            }
+            disableGhostWord = StartCoroutine(DisableGhostWord());
         }
     }
 
@@ -478,8 +484,8 @@ public class Scan : MonoBehaviour
 
     private IEnumerator DisableGhostWord()
     {
-        // A new word may start before this expires, and the earlier coroutine can then hide the
-        // newer word early.
+        // UpdateGhostWord stops this timer when a newer word appears, so the newest word shows for
+        // the full ten seconds.
         yield return new WaitForSeconds(10);
         wordByGhost.gameObject.SetActive(false);
     }

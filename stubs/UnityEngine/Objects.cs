@@ -150,6 +150,11 @@ namespace UnityEngine
             return Begin(routines, routine);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routines.Remove(routine);
+        }
+
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Begin(invokes, Repeat(methodName, time, repeatRate));
