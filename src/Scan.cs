@@ -263,7 +263,7 @@ public class Scan : MonoBehaviour
 
         scanningText.text = "聆听中... 点击红点查看更多";
 
-        yield return new WaitForSeconds((float)1.5);
+        yield return new WaitForSeconds(1.5f);
 
         int[] orderOfDispersal = new int[] {0,1,2,3};
 
@@ -335,13 +335,13 @@ public class Scan : MonoBehaviour
 
         scanningText.text = "检测磁场...";
         CircleOutlineAnimator.SetBool("magneticField", true);
-        yield return new WaitForSeconds((float)3.5);
+        yield return new WaitForSeconds(3.5f);
 
         CircleOutlineAnimator.SetBool("magneticField", false);
 
         scanningText.text = "扫描频率...";
         streaks.SetActive(true);
-        yield return new WaitForSeconds((float)3.5);
+        yield return new WaitForSeconds(3.5f);
 
         scanningText.text = "计算 磁场强度...\n";
 
@@ -375,7 +375,7 @@ public class Scan : MonoBehaviour
 
         // Range runs from 0.2 to 3.5: below 1 is labelled weak, below 2.5 medium, and the rest
         // strong.
-        float randomEmf = UnityEngine.Random.Range((float)0.2, (float)3.5);
+        float randomEmf = UnityEngine.Random.Range(0.2f, 3.5f);
         emfText.gameObject.SetActive(true);
         string isStrong = "强壮";
 
@@ -383,25 +383,25 @@ public class Scan : MonoBehaviour
         {
             isStrong = "虚弱";
         }
-        else if (randomEmf < (float)2.5)
+        else if (randomEmf < 2.5f)
         {
             isStrong = "中等";
         }
         emfText.text = "磁场强度: " + randomEmf + "毫高斯\n" + "磁场: "
             + isStrong;
 
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2);
 
         scanningText.text = "扫描中...\n";
         locatorMain.SetActive(true);
         emfText.gameObject.GetComponent<Animator>().SetBool("transitionOut",true);
 
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
 
         emfText.gameObject.SetActive(false);
         // Leaves the game running faster than normal for the rest of the session, including all
         // the ghost timings.
-        Time.timeScale = (float)1.85;
+        Time.timeScale = 1.85f;
         StartCoroutine(showGhosts());
         
 
@@ -477,9 +477,7 @@ public class Scan : MonoBehaviour
         randomNumbers.text = num.ToString() + "\n" + num2.ToString();
         num = ghost[1].transform.position.x + UnityEngine.Random.Range(0f, 0.0045f);
         num2 = ghost[1].transform.position.y + UnityEngine.Random.Range(0f, 0.0045f);
-        Text text = randomNumbers;
-        string text2 = text.text;
-        text.text = text2 + "\n" + num.ToString() + "\n" + num2.ToString();
+        randomNumbers.text += "\n" + num.ToString() + "\n" + num2.ToString();
     }
 
     private IEnumerator DisableGhostWord()
