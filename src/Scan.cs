@@ -146,32 +146,32 @@ public class Scan : MonoBehaviour
 
     private float getRandomX()
     {
-        int num = Random.Range(0, 8);
-        print("Random x: " + num);
-        return randomX[num];
+        int index = Random.Range(0, 8);
+        print("Random x: " + index);
+        return randomX[index];
     }
 
     private float getRandomY()
     {
-        int num = Random.Range(0, 8);
-        print("Random y: " + num);
-        return randomY[num];
+        int index = Random.Range(0, 8);
+        print("Random y: " + index);
+        return randomY[index];
     }
 
     private int calculateNumberOfGhosts()
     {
         // Range(1, 11) gives 1..10: 1-3 gives one ghost (30%), 4-6 gives two (30%), 7-9 gives
         // three (30%), and 10 gives four (10%).
-        int num = Random.Range(1, 11);
-        if (num < 4)
+        int roll = Random.Range(1, 11);
+        if (roll < 4)
         {
             return 1;
         }
-        else if (num < 7)
+        else if (roll < 7)
         {
             return 2;
         }
-        else if (num <= 9)
+        else if (roll <= 9)
         {
             return 3;
         }
@@ -222,10 +222,10 @@ public class Scan : MonoBehaviour
         {
             // Range(0, i) excludes i, so an element never stays in place at step i; with {0,1,2,3}
             // this gives a rotation-like shuffle rather than a uniform one.
-            int num = UnityEngine.Random.Range(0, i);
+            int swapIndex = UnityEngine.Random.Range(0, i);
             int value = arr[i];
-            arr[i] = arr[num];
-            arr[num] = value;
+            arr[i] = arr[swapIndex];
+            arr[swapIndex] = value;
         }
         return arr;
     }
@@ -377,18 +377,18 @@ public class Scan : MonoBehaviour
         // strong.
         float randomEmf = UnityEngine.Random.Range(0.2f, 3.5f);
         emfText.gameObject.SetActive(true);
-        string isStrong = "强壮";
+        string strength = "强壮";
 
         if (randomEmf < 1)
         {
-            isStrong = "虚弱";
+            strength = "虚弱";
         }
         else if (randomEmf < 2.5f)
         {
-            isStrong = "中等";
+            strength = "中等";
         }
         emfText.text = "磁场强度: " + randomEmf + "毫高斯\n" + "磁场: "
-            + isStrong;
+            + strength;
 
         yield return new WaitForSeconds(2);
 
@@ -472,12 +472,12 @@ public class Scan : MonoBehaviour
     {
         // Shows the positions of only the first two ghost slots, even when they are inactive, with
         // a small jitter of up to 0.0045 added.
-        float num = ghost[0].transform.position.x + UnityEngine.Random.Range(0f, 0.0045f);
-        float num2 = ghost[0].transform.position.y + UnityEngine.Random.Range(0f, 0.0045f);
-        randomNumbers.text = num.ToString() + "\n" + num2.ToString();
-        num = ghost[1].transform.position.x + UnityEngine.Random.Range(0f, 0.0045f);
-        num2 = ghost[1].transform.position.y + UnityEngine.Random.Range(0f, 0.0045f);
-        randomNumbers.text += "\n" + num.ToString() + "\n" + num2.ToString();
+        float x = ghost[0].transform.position.x + UnityEngine.Random.Range(0f, 0.0045f);
+        float y = ghost[0].transform.position.y + UnityEngine.Random.Range(0f, 0.0045f);
+        randomNumbers.text = x.ToString() + "\n" + y.ToString();
+        x = ghost[1].transform.position.x + UnityEngine.Random.Range(0f, 0.0045f);
+        y = ghost[1].transform.position.y + UnityEngine.Random.Range(0f, 0.0045f);
+        randomNumbers.text += "\n" + x.ToString() + "\n" + y.ToString();
     }
 
     private IEnumerator DisableGhostWord()
@@ -490,18 +490,18 @@ public class Scan : MonoBehaviour
 
     private void UpdateGhostText()
     {
-        int num = UnityEngine.Random.Range(1, 21);
-        char c = ((UnityEngine.Random.Range(0, 2) != 0) ? '.' : '-');
-        char[] array = new char[5] { 'x', 'P', 'D', 'p', 's' };
-        // The threshold is 4 normally and 8 while ghosts appear; num is 1..20, so a letter is
+        int roll = UnityEngine.Random.Range(1, 21);
+        char symbol = ((UnityEngine.Random.Range(0, 2) != 0) ? '.' : '-');
+        char[] letters = new char[5] { 'x', 'P', 'D', 'p', 's' };
+        // The threshold is 4 normally and 8 while ghosts appear; roll is 1..20, so a letter is
         // chosen at 15% and 35% rates.
-        int num2 = ((!isShowingGhost) ? 4 : 8);
-        if (num < num2)
+        int letterThreshold = ((!isShowingGhost) ? 4 : 8);
+        if (roll < letterThreshold)
         {
-            c = array[UnityEngine.Random.Range(0, 5)];
+            symbol = letters[UnityEngine.Random.Range(0, 5)];
         }
         ghostText.RemoveAt(0);
-        ghostText.Add(c);
+        ghostText.Add(symbol);
         ghostTextText.text = getListContent(ghostText);
     }
 
