@@ -165,9 +165,9 @@ public class GhostClick: MonoBehaviour {
 				// Unknown ghosts show no "危险: " prefix, only "?/10".
 				danger = "?/10";
 			} else {
-				// Gives 0 to 26. The bound is fixed here, so the rare arrays must keep at least 27
-				// entries.
-				int randomIndex = Random.Range(0, 27);
+				// Gives 0 to numberOfRareGhosts - 1, one index used across all three parallel rare
+				// arrays.
+				int randomIndex = Random.Range(0, numberOfRareGhosts);
 				ghostName = rareGhostNames[randomIndex];
 				description = rareGhostDescription[randomIndex];
 				danger = "危险: " + rareGhostDanger[randomIndex].ToString() + "/10";
