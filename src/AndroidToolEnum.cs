@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Its values are not used in the code shown here; Qudao matches the name of Scan's Qudao_CallBack.
+/// The messages the Android side sends to AndroidTool.CallBack; Qudao matches the name of Scan's Qudao_CallBack.
 /// </summary>
 public enum AndroidToolEnum {
 	None = 0,
